@@ -6,8 +6,6 @@ using System.Data;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using MyDesk.DataAccess;
-using MyDesk.Model;
 using QuickStartHotKey;
 
 namespace MyDesk
@@ -258,7 +256,7 @@ namespace MyDesk
                 if (((MyAppLink)sender).Top < 1)
                     ((MyAppLink)sender).Top = 0;
                 if (((MyAppLink)sender).Left > 570 - ((MyAppLink)sender).Width)
-                    ((MyAppLink)sender).Left = 570;
+                    ((MyAppLink)sender).Left = 570 - ((MyAppLink)sender).Width;
                 if (((MyAppLink)sender).Top > 340 - ((MyAppLink)sender).Height)
                     ((MyAppLink)sender).Top = 340 - ((MyAppLink)sender).Height;
          

@@ -304,7 +304,7 @@ namespace MyDesk
 
 
 
-        Logger log = new Logger();
+        log log = new log(Application.StartupPath + "\\log.txt");
 
         private void MyAppLink_MouseEnter(object sender, EventArgs e)
         {

@@ -78,12 +78,13 @@ namespace MyDesk
         }
 
         /// <summary>
-        /// The label covers most of the control, so its clicks and mouse-downs are forwarded to act
-        /// as the control's own.
+        /// The label covers most of the control, so its left clicks and mouse-downs are forwarded to
+        /// act as the control's own; a right click only opens the context menu.
         /// </summary>
         private void labeltxt_Click(object sender, EventArgs e)
         {
-            this.OnClick(e);
+            if (((MouseEventArgs)e).Button == MouseButtons.Left)
+                this.OnClick(e);
         }
 
         private void labeltxt_MouseDown(object sender, MouseEventArgs e)
@@ -157,4 +158,8 @@ namespace MyDesk
 
         #endregion
     }
+    #region 自定义事件参数
+    public delegate void ClickEventHandler(object sender, EventArgs e);
+    public delegate void MouseDownEventHandler(object sender, MouseEventArgs e);
+    #endregion
 }

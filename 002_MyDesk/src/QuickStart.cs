@@ -6,7 +6,7 @@ using System.IO;
 
 using MyDesk;
 
-namespace MyDesk
+namespace QuickStartHotKey
 {
     public class QuickStart :  UserControl
     {
