@@ -10,7 +10,7 @@
 # - the database HWork.dll, made from 001_HWork/HWork.sql where the program opens it;
 # - a copy of mono named after the program: Mono names a process after its binary, and MyDesk
 #   looks for a second start of itself by its process name, as on Windows.
-set -e
+set -eo pipefail
 top=$(cd "$(dirname "$0")/.." && pwd)
 case "$1" in
   MyDesk) state=$top/002_MyDesk/bin/Debug/net48 ;;
@@ -34,10 +34,12 @@ export LC_CTYPE=zh_CN.GBK
 export FONTCONFIG_FILE=$top/stubs/fonts.conf MONO_IOMAP=all
 
 if [ "$1" = test ]; then
-  cd "$top"
-  xvfb-run -a dotnet test tests 2>&1 | tee "$state/test.log" | grep -E "error|Failed |Passed!|Failed!" || true
-  sed -nE 's/.*Failed: +([0-9]+), Passed: +([0-9]+), Skipped: +([0-9]+).*/\2 passed, \1 failed, \3 skipped/p' "$state/test.log"
-  grep -q "Passed!" "$state/test.log"
+  dotnet build "$top/Suite.slnx" -v q -nologo | grep -E "error|rror\(s\)"
+  cd "$state"
+  xvfb-run -a mono xunit.console.exe Tests.dll -noshadow 2>&1 | tee test.log | grep -a -E "\[FAIL\]|Total:" || true
+  sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \2 \3 \4/p' test.log |
+    { read -r all errors failed skipped; echo "$((all - errors - failed - skipped)) passed, $((errors + failed)) failed, $skipped skipped"; }
+  grep -aq "Errors: 0, Failed: 0," test.log
 else
   cd "$state"
   [ -f HWork.dll ] || sqlite3 HWork.dll < "$top/001_HWork/HWork.sql"

@@ -25,7 +25,7 @@ static class Stand
         Directory.CreateDirectory(dir);
         string file = Path.Combine(dir, "HWork.dll");
         Process.Start(new ProcessStartInfo("/bin/sh", "-c \"sqlite3 '" + file + "' < '" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HWork.sql") + "'\"") { UseShellExecute = false }).WaitForExit();
-        desk::HWork.SQLHelper.connectionString = "Provider=Microsoft.Jet.OleDb.4.0; Data Source=" + file;
+        desk::HWork.SQLHelper.connectionString = HWork.SQLHelper.connectionString = "Provider=Microsoft.Jet.OleDb.4.0; Data Source=" + file;
         Environment.CurrentDirectory = dir;
         return dir;
     }

@@ -8,6 +8,7 @@ using System.Net;
 using System.Xml;
 using IControl;
 using System.Reflection;
+using MyDesk;
 
 namespace HWork
 {
@@ -325,6 +326,7 @@ namespace HWork
 
         private void pictureClose_Click(object sender, EventArgs e)
         {
+            notify.Dispose();
             Application.Exit();
             Remind_UI.DingShiThread.Abort();
         }
@@ -400,6 +402,7 @@ namespace HWork
 
         private void 退出ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            notify.Dispose();
             Application.Exit();
             Remind_UI.DingShiThread.Abort();
         }
