@@ -40,7 +40,7 @@ namespace MyDesk
         {
             IntPtr[] largeIco = new IntPtr[1];
             IntPtr[] smallIco = new IntPtr[1];
-            ExtractIconEx(file ?? "", index, largeIco, smallIco, 1);
+            ExtractIconEx(file, index, largeIco, smallIco, 1);
             IntPtr hIcon = large ? largeIco[0] : smallIco[0];
             if (hIcon == IntPtr.Zero)
                 return null;

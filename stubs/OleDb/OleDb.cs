@@ -42,11 +42,8 @@ namespace System.Data.OleDb
     {
         public OleDbParameter(string name, object value)
         {
-            ParameterName = name;
             Value = value;
         }
-
-        public string ParameterName { get; set; }
 
         public object Value { get; set; }
     }
