@@ -167,12 +167,15 @@ public class HWorkTests : IDisposable
     }
 
     [Fact]
-    public void UpdateCheckAsksThenDownloadsTheListedFilesAndStoresTheNewVersion()
+    public void UpdateCheckAnsweredNoAsksAgainThenDownloadsTheListedFilesAndStoresTheNewVersion()
     {
         string downloaded = Path.Combine(Application.StartupPath, "readme-1.1.txt");
         Process server = Serve(Path.Combine(Stand.Top, "stubs/update"));
         try
         {
+            Assert.StartsWith("HWork检测到有新版本;\r\nHWork 1.1", Stand.Answer(() => main.HasUpdate(null, null), DialogResult.No));
+            Assert.Equal("1.0", main.version);
+
             string asked = Stand.Answer(() => main.HasUpdate(null, null), DialogResult.Yes);
             Assert.StartsWith("HWork检测到有新版本;\r\nHWork 1.1", asked);
             Pump(() => main.version == "1.1");

@@ -478,7 +478,7 @@ namespace HWork
                  xml.Load(Application.StartupPath + "//Config.xml");
            XmlNodeList xnl = xml.GetElementsByTagName("updatehost");
                 string updatehost = xnl.Item(0).InnerText;
-                  xml.Load(wc.OpenRead(updatehost+"update.xml"));                        
+                  using (Stream stream = wc.OpenRead(updatehost+"update.xml")) xml.Load(stream);                        
                     XmlNode xn = xml.SelectSingleNode("Product/Version");
                     if (xn != null)  //根节点存在
                     {
