@@ -102,6 +102,17 @@ public class HWorkTests : IDisposable
 
         Click(Part<HWork.MyButton>("myRemind"));
         Assert.Same(Reminders, Shown);
+
+        HWork.MyButton bing = Part<HWork.MyButton>("myBing");
+        PictureBox background = Stand.Get<PictureBox>(bing, "picturebg");
+        Image normal = background.BackgroundImage;
+        bool clicked = false;
+        bing.Click += delegate { clicked = true; };
+        Stand.Call(background, "OnMouseEnter", EventArgs.Empty);
+        Assert.NotSame(normal, background.BackgroundImage);
+        Stand.Call(background, "OnClick", EventArgs.Empty);
+        Assert.Same(Part<Bing>("bing"), Shown);
+        Assert.True(clicked);
     }
 
     [Fact]
@@ -240,5 +251,8 @@ public class HWorkTests : IDisposable
         Assert.Equal("coming", open.Rows.Cast<DataRow>().Single()["str"]);
         Assert.True(first.Del(2));
         Assert.Equal(1, first.GetList("1=1").Rows.Count);
+        int pages;
+        SQLHelper.GetPage("tb_remind", "1=1", 1, 1, out pages, "stime", "remindid");
+        Assert.Equal(1, pages);
     }
 }

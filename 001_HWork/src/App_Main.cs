@@ -430,7 +430,7 @@ namespace HWork
             for (int i = 0; i < xnl1.Count; i++)
             {
                 XmlNode xn = xnl1.Item(i);
-                if (!File.Exists(xn.ChildNodes[1].InnerText)) return;
+                if (!File.Exists(xn.ChildNodes[1].InnerText)) continue;
                 byte[] bt = File.ReadAllBytes(xn.ChildNodes[1].InnerText);
                 IControl.IControl iconL = (IControl.IControl)Assembly.Load(bt).CreateInstance(xn.ChildNodes[0].InnerText + ".MyControl");
                 controls[i] = iconL;
@@ -463,6 +463,7 @@ namespace HWork
 
         public void LoadUpdate()
         {
+            if (timer != null) timer.Dispose();
             timer = new Timer();
             timer.Interval = 3000;
             timer.Tick += new EventHandler(HasUpdate);
@@ -501,6 +502,7 @@ namespace HWork
             finally
             {
                 timer.Stop();
+                wc.Dispose();
             }
         }
         

@@ -26,6 +26,7 @@ namespace HWork
         protected override void OnClick(EventArgs e)
         {
             if (click != null) click(this, e);
+            base.OnClick(e);
         }
 
         #endregion
@@ -84,6 +85,9 @@ namespace HWork
             this.picturebg.Size = new System.Drawing.Size(78, 29);
             this.picturebg.TabIndex = 8;
             this.picturebg.TabStop = false;
+            this.picturebg.MouseLeave += new System.EventHandler(this.labeltxt_MouseLeave);
+            this.picturebg.Click += new System.EventHandler(this.labeltxt_Click);
+            this.picturebg.MouseEnter += new System.EventHandler(this.labeltxt_MouseEnter);
             // 
             // MyButton
             // 

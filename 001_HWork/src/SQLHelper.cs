@@ -25,7 +25,7 @@ namespace HWork
             }
             string sql1 = "select * from " + tb + " where " + where + " ";
             DataSet ds = SQLHelper.Query(sql1);
-            count = ds.Tables[0].Rows.Count / pagesize + 1;
+            count = (ds.Tables[0].Rows.Count + pagesize - 1) / pagesize;
             return SQLHelper.Query(sql);
 
         }
