@@ -117,6 +117,12 @@ public class MyDeskTests : IDisposable
         Assert.Equal("Other", Links.Single().AppName);
         Assert.Equal(Color.Red, label.ForeColor);
         Assert.Equal(Color.Black, Category("我的桌面").labeltxt.ForeColor);
+
+        PictureBox background = Stand.Get<PictureBox>(Category("我的桌面"), "picturebg");
+        Stand.Call(background, "OnClick", Stand.Mouse(MouseButtons.Left));
+        Assert.Equal(1, desk.Sortid);
+        Stand.Call(background, "OnMouseDown", Stand.Mouse(MouseButtons.Right));
+        Assert.Equal("我的桌面", Stand.Get<TextBox>(desk, "txtsortname").Text);
     }
 
     static void Fill(Form dialog, string name, string path)

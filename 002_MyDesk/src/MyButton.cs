@@ -65,9 +65,8 @@ namespace MyDesk
         //添加事件
         protected override void OnClick(EventArgs e)
         {
-            // base.OnClick is not called, so handlers on the inherited Click event are never
-            // raised; subscribe to click instead.
             if (clickHandler != null) clickHandler(this, e);
+            base.OnClick(e);
         }
         
 
@@ -78,8 +77,9 @@ namespace MyDesk
         }
 
         /// <summary>
-        /// The label covers most of the control, so its left clicks and mouse-downs are forwarded to
-        /// act as the control's own; a right click only opens the context menu.
+        /// The label and the background picture cover the control, so their left clicks and
+        /// mouse-downs are forwarded to act as the control's own; a right click only opens the
+        /// context menu.
         /// </summary>
         private void labeltxt_Click(object sender, EventArgs e)
         {
@@ -141,6 +141,10 @@ namespace MyDesk
             this.picturebg.Size = new System.Drawing.Size(78, 29);
             this.picturebg.TabIndex = 8;
             this.picturebg.TabStop = false;
+            this.picturebg.MouseLeave += new System.EventHandler(this.labeltxt_MouseLeave);
+            this.picturebg.Click += new System.EventHandler(this.labeltxt_Click);
+            this.picturebg.MouseDown += new System.Windows.Forms.MouseEventHandler(this.labeltxt_MouseDown);
+            this.picturebg.MouseEnter += new System.EventHandler(this.labeltxt_MouseEnter);
             // 
             // MyButton
             // 
