@@ -135,6 +135,7 @@ public class MyDeskTests : IDisposable
     [Fact]
     public void DoubleClickOnTheDeskAddsAShortcutAndStoresItsPlace()
     {
+        tb_sort.Add("学习");
         AddLink(1, "Notes", notepad);
         desk.Show();
 
@@ -147,6 +148,12 @@ public class MyDeskTests : IDisposable
         Assert.Equal(notepad, stored.filepath);
         Assert.Equal(new Point(70, 0), new Point(stored.x, stored.y));
         Assert.Null(desk.app);
+
+        Action add = () => Stand.Call(desk, "panelMain_DoubleClick", null, EventArgs.Empty);
+        Stand.Answer(add, f => { Stand.Get<ComboBox>(f, "comboSort").SelectedIndex = 1; Fill(f, "Other", notepad); });
+        Stand.Call(desk, "MenuClick", Category("学习"), EventArgs.Empty);
+        Stand.Answer(add, f => Stand.Get<Button>(f, "buttonCancel").PerformClick());
+        Assert.Equal("Other", Links.Single().AppName);
     }
 
     [Fact]

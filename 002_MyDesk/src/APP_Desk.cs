@@ -128,11 +128,12 @@ namespace MyDesk
         /// </summary>
         protected void AddMyLink()
         {
+            app = null;
             AddLink addlink = new AddLink(this, null);
             addlink.ShowDialog();
 
-            // app is set to null after each add, so this check is needed when the dialog is closed
-            // without adding anything. It assumes AddLink assigned a new link back into app.
+            // app is set to null before each dialog, so this check is needed when the dialog is
+            // closed without adding anything. It assumes AddLink assigned a new link back into app.
             if (app != null)
             {
                 // A link saved into a category other than the visible one is stored only and is
@@ -459,6 +460,7 @@ namespace MyDesk
         private void linkAddSort_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             
+            err.Dispose();
             err = new ErrorProvider();
             if (txtsortname.Text.Trim() == "")
             {
@@ -529,7 +531,8 @@ namespace MyDesk
         {
 
             // The panel is rebuilt from the store on every category switch, so any unsaved drag
-            // positions are discarded.
+            // positions are discarded and the old links are disposed.
+            while (panelMain.Controls.Count > 0) panelMain.Controls[0].Dispose();
             panelMain.Controls.Clear();
             // The sort id is concatenated into a filter string passed to tb_applink.GetList. It is
             // an int, so only digits and a sign can appear.

@@ -36,8 +36,8 @@ namespace MyDesk
                 form.FormBorderStyle = FormBorderStyle.None;
                 form.BackgroundImage = bitmap;
 
-                GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap);
-                form.Region = new Region(graphicsPath);
+                using (GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap))
+                    form.Region = new Region(graphicsPath);
 
             }
             else if (control is Button)
@@ -47,8 +47,8 @@ namespace MyDesk
                 btn.Cursor = Cursors.Hand;
                 btn.BackgroundImage = bitmap;
 
-                GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap);
-                btn.Region = new Region(graphicsPath);
+                using (GraphicsPath graphicsPath = CalculateControlGraphicsPath(bitmap))
+                    btn.Region = new Region(graphicsPath);
             }
         }
 
