@@ -532,8 +532,10 @@ namespace MyDesk
 
             // The panel is rebuilt from the store on every category switch, so any unsaved drag
             // positions are discarded and the old links are disposed.
-            while (panelMain.Controls.Count > 0) panelMain.Controls[0].Dispose();
+            Control[] oldLinks = new Control[panelMain.Controls.Count];
+            panelMain.Controls.CopyTo(oldLinks, 0);
             panelMain.Controls.Clear();
+            foreach (Control item in oldLinks) item.Dispose();
             // The sort id is concatenated into a filter string passed to tb_applink.GetList. It is
             // an int, so only digits and a sign can appear.
             List<tb_applinkinfo> appinfo = tb_applink.GetList(" sortid=" + sortid + " ");
