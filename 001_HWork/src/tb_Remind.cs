@@ -91,7 +91,7 @@ namespace HWork
             DataTable dt = SQLHelper.Query("select * from tb_remind where remindid=" + rid + "").Tables[0];
             isclose = int.Parse(dt.Rows[0]["isclose"].ToString());
             remindid = int.Parse(dt.Rows[0]["remindid"].ToString());
-            state = int.Parse(dt.Rows[0]["state"].ToString()); ;
+            state = int.Parse(dt.Rows[0]["state"].ToString());
             stime = dt.Rows[0]["stime"].ToString();
             str = dt.Rows[0]["str"].ToString();
         }

@@ -185,8 +185,7 @@ namespace MyDesk
                     
                     // The row is read back from the store before x and y are written, so the other
                     // fields keep their stored values.
-                    tb_applinkinfo infor = new tb_applinkinfo();
-                    infor = tb_applink.GetModel(app.Id);
+                    tb_applinkinfo infor = tb_applink.GetModel(app.Id);
                     infor.x = app.Left;
                     infor.y = app.Top;
                     tb_applink.Update(infor);
@@ -264,8 +263,7 @@ namespace MyDesk
             
                 // The position is persisted on every left-button release, even when the icon did
                 // not move.
-                tb_applinkinfo infor = new tb_applinkinfo();
-                infor = tb_applink.GetModel(((MyAppLink)sender).Id);
+                tb_applinkinfo infor = tb_applink.GetModel(((MyAppLink)sender).Id);
                 infor.x = ((MyAppLink)sender).Left;
                 infor.y = ((MyAppLink)sender).Top;
                 tb_applink.Update(infor); 
@@ -578,8 +576,7 @@ namespace MyDesk
                         {
                             foreach (Control item in panelMain.Controls)
                             {
-                                tb_applinkinfo infor = new tb_applinkinfo();
-                                infor = tb_applink.GetModel(((MyAppLink)item).Id);
+                                tb_applinkinfo infor = tb_applink.GetModel(((MyAppLink)item).Id);
                                 infor.x = ((MyAppLink)item).Left;
                                 infor.y = ((MyAppLink)item).Top;
                                 tb_applink.Update(infor);

@@ -143,10 +143,9 @@ namespace MyDesk
             DataTable dt = SQLHelper.Query(strSql.ToString()).Tables[0];
             for (int j = 0; j < dt.Rows.Count; j++)
             {
-                tb_applinkinfo model = new tb_applinkinfo();
                 // Each row is re-read through GetModel, one query per link; a row deleted between
                 // the two queries yields a null entry in the list.
-                model = GetModel(int.Parse(dt.Rows[j]["id"].ToString()));
+                tb_applinkinfo model = GetModel(int.Parse(dt.Rows[j]["id"].ToString()));
                 list.Add(model);
             }
             return list;
