@@ -37,7 +37,7 @@ public class HWorkTests : IDisposable
 
     T Part<T>(string field) { return Stand.Get<T>(main, field); }
 
-    Remind Reminders { get { return Part<Remind>("r"); } }
+    Remind Reminders { get { return Part<Remind>("remind"); } }
 
     Control Shown { get { return Part<Panel>("panelMain").Controls.Cast<Control>().First(c => c.Visible); } }
 

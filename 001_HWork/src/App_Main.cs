@@ -17,7 +17,7 @@ namespace HWork
         #region 单例 消除 new 创建对象
 
         Bing bing;
-        Remind r;
+        Remind remind;
 
         internal Bing Bing_UI
         {
@@ -38,14 +38,14 @@ namespace HWork
         {
             get
             {
-                if (r == null)
+                if (remind == null)
                 {
-                    r = new Remind();
-                    this.panelMain.Controls.Add(r);
-                    r.Dock = DockStyle.Fill;
+                    remind = new Remind();
+                    this.panelMain.Controls.Add(remind);
+                    remind.Dock = DockStyle.Fill;
 
                 }
-                return r;
+                return remind;
             }
         }
 
@@ -432,9 +432,9 @@ namespace HWork
                 XmlNode xn = xnl1.Item(i);
                 if (!File.Exists(xn.ChildNodes[1].InnerText)) continue;
                 byte[] bt = File.ReadAllBytes(xn.ChildNodes[1].InnerText);
-                IControl.IControl iconL = (IControl.IControl)Assembly.Load(bt).CreateInstance(xn.ChildNodes[0].InnerText + ".MyControl");
-                controls[i] = iconL;
-                if (iconL != null)
+                IControl.IControl control = (IControl.IControl)Assembly.Load(bt).CreateInstance(xn.ChildNodes[0].InnerText + ".MyControl");
+                controls[i] = control;
+                if (control != null)
                 {
                     MyButton mb = new MyButton();
                     mb.Text = xn.ChildNodes[0].InnerText;
@@ -443,7 +443,7 @@ namespace HWork
                     mb.TabIndex = i + 1;
                     panelleft.Controls.Add(mb);
                     mb.click += new ClickEventHandler(MyButtonClick);
-                    this.panelMain.Controls.Add((Control)iconL);
+                    this.panelMain.Controls.Add((Control)control);
                 }
             }
         }

@@ -20,10 +20,10 @@ namespace QuickStartHotKey
             //得到应用程序根目录
             RegistryKey FRegistry = Registry.LocalMachine;
             RegistryKey rk = FRegistry.OpenSubKey("SOFTWARE");
-            RegistryKey apub = rk.OpenSubKey(@"Microsoft\Windows\CurrentVersion\Setup");
+            RegistryKey setup = rk.OpenSubKey(@"Microsoft\Windows\CurrentVersion\Setup");
             // Paths below are joined directly onto BootDir, so it must end with a separator; a
             // missing key or value throws here.
-            rootpath = apub.GetValue("BootDir").ToString();
+            rootpath = setup.GetValue("BootDir").ToString();
         }
 
         private void QuickStart_Load(object sender, EventArgs e)
