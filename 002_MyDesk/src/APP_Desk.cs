@@ -60,7 +60,7 @@ namespace MyDesk
                 // 鼠标偏移修正
                 mousePos.Offset(mouseOffset.X, mouseOffset.Y); 
                 // 设置窗口的位置
-                base.Location = mousePos;
+                this.Location = mousePos;
             }
         }
         private void thisMouseUp(object sender, MouseEventArgs e)
